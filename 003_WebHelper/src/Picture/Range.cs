@@ -1,0 +1,135 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.Web;
+
+namespace WebHelper.Picture
+{
+    /// <summary>
+    /// 生成缩略图
+    /// </summary>
+    public class Range
+    {
+        /// <summary>
+        /// 生成缩略图
+        /// </summary>
+        /// <param name="originalImagePath">源图路径（物理路径）</param>
+        /// <param name="thumbnailPath">缩略图路径（物理路径）</param>
+        /// <param name="width">缩略图宽度</param>
+        /// <param name="height">缩略图高度</param>
+        /// <param name="mode">生成缩略图的方式</param>    
+        public static bool MakeThumbnail(string originalImagePath, string thumbnailPath, int width, int height, ThumbnailMode mode)
+        {
+            string errMsg;
+            return MakeThumbnail(originalImagePath, thumbnailPath, width, height, mode, out errMsg);
+        }
+
+        /// <summary>
+        /// 生成缩略图
+        /// </summary>
+        /// <param name="originalImagePath">源图路径（物理路径）</param>
+        /// <param name="thumbnailPath">缩略图路径（物理路径）</param>
+        /// <param name="width">缩略图宽度</param>
+        /// <param name="height">缩略图高度</param>
+        /// <param name="mode">生成缩略图的方式</param>    
+        /// <param name="errMsg">错误信息</param>   
+        public static bool MakeThumbnail(string originalImagePath, string thumbnailPath, int width, int height, ThumbnailMode mode, out string errMsg)
+        {
+            errMsg = string.Empty;
+            try
+            {
+                System.Drawing.Image originalImage = System.Drawing.Image.FromFile(originalImagePath);
+
+                int towidth = width;
+                int toheight = height;
+
+                int x = 0;
+                int y = 0;
+                int ow = originalImage.Width;
+                int oh = originalImage.Height;
+
+                switch (mode)
+                {
+                    case ThumbnailMode.HeightAndWidth: //指定高宽缩放（可能变形） 
+                        break;
+                    case ThumbnailMode.WidthOnly: //指定宽，高按比例 
+                        toheight = originalImage.Height * width / originalImage.Width;
+                        break;
+                    case ThumbnailMode.HeightOnly: //指定高，宽按比例 
+                        towidth = originalImage.Width * height / originalImage.Height;
+                        break;
+                    case ThumbnailMode.Cut: //指定高宽裁减（不变形） 
+                        if ((double)originalImage.Width / (double)originalImage.Height > (double)towidth / (double)toheight)
+                        {
+                            oh = originalImage.Height;
+                            ow = originalImage.Height * towidth / toheight;
+                            y = 0;
+                            x = (originalImage.Width - ow) / 2;
+                        }
+                        else
+                        {
+                            ow = originalImage.Width;
+                            oh = originalImage.Width * height / towidth;
+                            x = 0;
+                            y = (originalImage.Height - oh) / 2;
+                        }
+                        break;
+                    default:
+                        break;
+                }
+                //新建一个bmp图片 
+                System.Drawing.Image bitmap = new System.Drawing.Bitmap(towidth, toheight);
+
+                //新建一个画板 
+                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);
+
+                //设置高质量插值法 
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
+
+                //设置高质量,低速度呈现平滑程度 
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+
+                //清空画布并以透明背景色填充 
+                g.Clear(System.Drawing.Color.Transparent);
+
+                //在指定位置并且按指定大小绘制原图片的指定部分 
+                g.DrawImage(originalImage, new System.Drawing.Rectangle(0, 0, towidth, toheight),
+                    new System.Drawing.Rectangle(x, y, ow, oh),
+                    System.Drawing.GraphicsUnit.Pixel);
+                bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg);
+                originalImage.Dispose();
+                bitmap.Dispose();
+                g.Dispose();
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 生成缩略图的方式
+        /// </summary>
+        public enum ThumbnailMode
+        {
+            /// <summary>
+            /// 指定高宽缩放（可能变形）
+            /// </summary>
+            HeightAndWidth = 0,
+            /// <summary>
+            /// 指定高，宽按比例
+            /// </summary>
+            HeightOnly = 1,
+            /// <summary>
+            /// 指定宽，高按比例
+            /// </summary>
+            WidthOnly = 2,
+            /// <summary>
+            /// 指定高宽裁减（不变形）
+            /// </summary>
+            Cut = 3
+        }
+    }
+}
