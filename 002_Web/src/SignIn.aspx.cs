@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Security;
 using System.Configuration;
-using WebHelper;
+using Pages = WebHelper.Pages;
 
 namespace Web
 {

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.Security;
-using WebHelper;
+using Pages = WebHelper.Pages;
 
 
 namespace Web.Admin
