@@ -202,7 +202,7 @@ namespace WebHelper.Pages
         /// </summary>
         public static void Clear(CookieDomain cookieDomain)
         {
-            foreach (string key in HttpContext.Current.Request.Cookies.AllKeys)
+            foreach (string key in GetCookieNames(cookieDomain))
             {
                 WriteCookie(cookieDomain, key, null, DateTime.MinValue);
             }

@@ -27,6 +27,11 @@ namespace WebHelper.Pages
         }
         public static void AddJs(Page page, string jscode) 
         {
+            //创建脚本控件并添加到header控件中。
+            HtmlGenericControl js = new HtmlGenericControl("script");
+            js.Attributes["type"] = "text/javascript";
+            js.InnerHtml = jscode;
+            page.Header.Controls.Add(js);
         }
 
         /// <summary>
