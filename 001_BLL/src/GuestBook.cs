@@ -46,7 +46,8 @@ namespace BLL
 
         public void Delete(Guid Id)
         {
-            LTS.GuestBook gb = GetGuestBook(Id);
+            LTS.GuestBook gb = ctx.GuestBook.SingleOrDefault(s => s.Id == Id);
+            if (gb == null) return;
             ctx.GuestBook.DeleteOnSubmit(gb);
             ctx.SubmitChanges();
         }
