@@ -47,6 +47,7 @@ namespace Tests
             var b = new Browser(site);
             b.Get("SignIn.aspx?ReturnUrl=Default.aspx%3Fx%3D1");
             Assert.Contains("登录失败，请重试", b.Post("btnSignIn", "txtUserName", "admin", "txtPwd", "wrong"));
+            Assert.Contains("登录失败，请重试", b.Post("btnSignIn", "txtUserName", "admin", "txtPwd", "ADMIN"));
             Assert.Null(b.AuthCookie);
 
             b.Post("btnSignIn", "txtUserName", "admin", "txtPwd", "admin");
@@ -99,7 +100,11 @@ namespace Tests
             Assert.Equal("/SignIn.aspx", b.Url.AbsolutePath);
             Assert.Contains("delete me", b.Get("Default.aspx"));
 
-            string list = SignedIn().Get("Admin/Delete.aspx?Id=" + gone);
+            // Opening the link only asks; the delete is the confirming post back.
+            Browser admin = SignedIn();
+            admin.Get("Admin/Delete.aspx?Id=" + gone);
+            Assert.Contains(gone.ToString(), new Browser(site).Get("Default.aspx"));
+            string list = admin.Post("btnDelete");
             Assert.DoesNotContain(gone.ToString(), list);
             Assert.Contains(keep.ToString(), list);
         }

@@ -33,7 +33,7 @@ namespace Web
             string username = ConfigurationManager.AppSettings["UserName"];
             string password = ConfigurationManager.AppSettings["Pwd"];
 
-            if (txtUserName.Text.Trim().ToLower() == username.ToLower() && txtPwd.Text.Trim().ToLower() == password.ToLower())
+            if (txtUserName.Text.Trim().ToLower() == username.ToLower() && txtPwd.Text.Trim() == password)
             {
                 FormsAuthentication.SetAuthCookie("siteadmin", true);
 

@@ -7,6 +7,8 @@
 </head>
 <body>
     <form id="form1" runat="server">
+    <p>确定删除这条留言？</p>
+    <asp:Button ID="btnDelete" runat="server" Text="删除" />
     </form>
 </body>
 </html>

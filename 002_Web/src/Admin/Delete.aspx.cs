@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using System.Web.Security;
 using Pages = WebHelper.Pages;
 
 namespace Web.Admin
@@ -22,7 +23,12 @@ namespace Web.Admin
             {
                 Response.Redirect("..\\SignIn.aspx?ReturnUrl=" + Pages.Request.GetUrl());
             }
-            else
+            else if (!IsPostBack)
+            {
+                //先显示确认；视图状态记下本次登录，点击btnDelete回发时核对，防止跨站伪造的删除请求
+                ViewState["SignIn"] = ((FormsIdentity)User.Identity).Ticket.IssueDate.Ticks;
+            }
+            else if (Equals(ViewState["SignIn"], ((FormsIdentity)User.Identity).Ticket.IssueDate.Ticks))
             {
                 if (Id != Guid.Empty)
                 {

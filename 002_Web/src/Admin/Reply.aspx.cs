@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -34,10 +35,13 @@ namespace Web.Admin
             {
                 labUserName.Text = User.Identity.Name;
 
-                if (Id != Guid.Empty)
+                LTS.GuestBook guestBook = new BLL.GuestBook().GetAllGuestBook().SingleOrDefault(g => g.Id == Id);
+                if (guestBook == null)
                 {
-                    labMessage.Text = HttpUtility.HtmlEncode(new BLL.GuestBook().GetGuestBook(Id).Message);
+                    Response.Redirect("..\\Default.aspx");
+                    return;
                 }
+                labMessage.Text = HttpUtility.HtmlEncode(guestBook.Message);
             }
         }
 
