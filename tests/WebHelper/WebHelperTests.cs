@@ -72,6 +72,7 @@ namespace Tests
 
             Cookie.Clear("theme");
             Assert.Equal("", HttpContext.Current.Response.Cookies["privatetheme"].Value);
+            Assert.InRange(HttpContext.Current.Response.Cookies["privatetheme"].Expires, DateTime.Now.AddDays(-2), DateTime.Now);
         }
 
         [Fact]
@@ -80,6 +81,7 @@ namespace Tests
             Get("/", "Cookie", "privatetheme=blue; publicuid=7");
             Cookie.Clear(Cookie.CookieDomain.Private);
             Assert.Equal(new[] { "privatetheme" }, HttpContext.Current.Response.Cookies.AllKeys);
+            Assert.InRange(HttpContext.Current.Response.Cookies["privatetheme"].Expires, DateTime.Now.AddDays(-2), DateTime.Now);
 
             Get("/", "Cookie", "privatetheme=blue; publicuid=7");
             Cookie.Clear();
@@ -107,6 +109,10 @@ namespace Tests
             Assert.Contains("<link href=\"site.css\" rel=\"stylesheet\" type=\"text/css\" />", head);
             Assert.Contains("<script type=\"text/javascript\">var ready = 1;</script>", head);
             Assert.Equal("return confirm('ok?');", btn.Attributes["onClick"]);
+
+            var link = new LinkButton();
+            Method.AddJsForBtn(link, "<script language='javascript'> return confirm('ok?');</script>");
+            Assert.Equal("return confirm('ok?');", link.Attributes["onClick"]);
         }
 
         [Fact]
@@ -187,12 +193,9 @@ namespace Tests
         [Fact]
         public void W06_ClientIp()
         {
+            // The connection's address; a forwarded-for header is the client's own word.
             Get("/", "X-Forwarded-For", "1.2.3.4");
-            Assert.Equal("1.2.3.4", Request.GetIP());
-            Get("/");
             Assert.Equal("10.1.2.3", Request.GetIP());
-            Get("/", "X-Forwarded-For", "256.1.1.1");
-            Assert.Equal("0.0.0.0", Request.GetIP());
         }
 
         [Fact]
@@ -296,6 +299,7 @@ namespace Tests
         {
             Assert.Equal("<script type='text/javascript'>this.location.href='a.aspx'</script>", Script.GotoUrl("a.aspx"));
             Assert.Equal("javascript:Alert('hi','');", Script.Alert("hi"));
+            Assert.Equal("javascript:Alert('it\\u0027s','');", Script.Alert("it's"));
             Assert.Equal("javascript:Alert('hi','history.back(1)');", Script.Alert("hi", Script.AlertType.Client, "Back"));
             Assert.Equal("javascript:return Confirm('sure?');", Script.Confirm("sure?"));
             Assert.Equal("<script type='text/javascript'>window.close();</script>", Script.CloseWeb());
@@ -310,6 +314,7 @@ namespace Tests
             });
             Assert.Contains("Alert('saved','list.aspx');", html);
             Assert.Contains("Confirm('sure?',document.all);", html);
+            Assert.Contains("window.onload=function(){", html);
         }
 
         [Fact]
@@ -321,6 +326,7 @@ namespace Tests
             Assert.Equal(5, Converts.StrToInt("x123456789", 5));
             Assert.Equal(5, Converts.StrToInt("12345678901", 5));
             Assert.Equal(5, Converts.StrToInt("+5", 5));
+            Assert.Equal(5, Converts.StrToInt("-", 5));
             Assert.Equal(5, Converts.StrToInt(null, 5));
             Assert.Equal(new[] { 1, 0, 0, 3 }, Converts.GetIntList("1,a,,3", ','));
             Assert.Equal(new[] { "a", "", "b" }, Converts.GetStringList("a,,b", ','));
@@ -329,6 +335,8 @@ namespace Tests
             Assert.Equal("<b>x</b>&lt;i class=&#39;c&#39;&gt;", Converts.GetSafeInputStr("<b>x</b><i class='c'>"));
             Assert.Equal(-1.5f, Converts.StrToFloat("-1.5", 0));
             Assert.Equal(9f, Converts.StrToFloat("1e5", 9));
+            Assert.Equal(9f, Converts.StrToFloat("1.x", 9));
+            Assert.Equal(9f, Converts.StrToFloat("-", 9));
             Assert.Equal(new Guid(Guid1), Converts.StrToGuid(Guid1));
             Assert.Equal(Guid.Empty, Converts.StrToGuid("nope"));
             Assert.Equal("1B4E28BA2FA111D2883F0016D3CCA427", Converts.GuidToStr(Guid1));
@@ -410,6 +418,7 @@ namespace Tests
             Assert.Equal(path + "1b4e28ba2fa111d2883f0016d3cca427", Encode.EncodeGuid(path + Guid1));
             Assert.Equal("b.aspx?q=a b%e4%b8%ad&r=1", Encode.EncodeGBcode("b.aspx?q=a b中&r=1"));
             Assert.Equal("b.aspx?id=1b4e28ba2fa111d2883f0016d3cca427&q=%e4%b8%ad", Encode.EncodeUrl("b.aspx?id=" + Guid1 + "&q=中"));
+            Assert.Equal("b.aspx?q=1+1 2&r=%2b", Encode.EncodeUrl("b.aspx?q=1+1 2&r=%2b"));
         }
     }
 }

@@ -193,8 +193,8 @@ namespace WebHelper.Pages
         public static void Clear(CookieDomain cookieDomain, string cookiename)
         {
             // This writes a null value under the same prefixed name and domain that WriteCookie
-            // uses for this scope.
-            WriteCookie(cookieDomain, cookiename, null, DateTime.MinValue);
+            // uses for this scope, already expired so that the browser drops it.
+            WriteCookie(cookieDomain, cookiename, null, DateTime.Now.AddDays(-1));
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace WebHelper.Pages
         {
             foreach (string key in GetCookieNames(cookieDomain))
             {
-                WriteCookie(cookieDomain, key, null, DateTime.MinValue);
+                WriteCookie(cookieDomain, key, null, DateTime.Now.AddDays(-1));
             }
         }
 

@@ -41,7 +41,7 @@ namespace WebHelper.Pages
         /// <param name="strScript">JS代码</param>
         public static void AddJsForBtn(IButtonControl objBtn,string strScript)
         {
-            Button btn = objBtn as Button;
+            WebControl btn = objBtn as WebControl;
             // Only this exact opening tag, including its one trailing space, is stripped; other
             // spellings stay in the script text.
             strScript = strScript.Replace("<script language='javascript'> ", string.Empty);

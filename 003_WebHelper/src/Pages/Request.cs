@@ -414,11 +414,7 @@ namespace WebHelper.Pages
         {
             string ip = string.Empty;
 
-            ip = HttpContext.Current.Request.ServerVariables["HTTP_X_FORWARDED_FOR"];
-            if (ip == null || ip == string.Empty)
-            {
-                ip = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
-            }
+            ip = HttpContext.Current.Request.ServerVariables["REMOTE_ADDR"];
             if (ip == null || ip == string.Empty)
             {
                 ip = HttpContext.Current.Request.UserHostAddress;

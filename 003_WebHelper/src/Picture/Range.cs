@@ -37,9 +37,11 @@ namespace WebHelper.Picture
         public static bool MakeThumbnail(string originalImagePath, string thumbnailPath, int width, int height, ThumbnailMode mode, out string errMsg)
         {
             errMsg = string.Empty;
+            System.Drawing.Image originalImage = null, bitmap = null;
+            System.Drawing.Graphics g = null;
             try
             {
-                System.Drawing.Image originalImage = System.Drawing.Image.FromFile(originalImagePath);
+                originalImage = System.Drawing.Image.FromFile(originalImagePath);
 
                 int towidth = width;
                 int toheight = height;
@@ -79,10 +81,10 @@ namespace WebHelper.Picture
                         break;
                 }
                 //新建一个bmp图片 
-                System.Drawing.Image bitmap = new System.Drawing.Bitmap(towidth, toheight);
+                bitmap = new System.Drawing.Bitmap(towidth, toheight);
 
                 //新建一个画板 
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap);
+                g = System.Drawing.Graphics.FromImage(bitmap);
 
                 //设置高质量插值法 
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
@@ -98,14 +100,18 @@ namespace WebHelper.Picture
                     new System.Drawing.Rectangle(x, y, ow, oh),
                     System.Drawing.GraphicsUnit.Pixel);
                 bitmap.Save(thumbnailPath, System.Drawing.Imaging.ImageFormat.Jpeg);
-                originalImage.Dispose();
-                bitmap.Dispose();
-                g.Dispose();
                 return true;
             }
-            catch
+            catch (Exception e)
             {
+                errMsg = e.Message;
                 return false;
+            }
+            finally
+            {
+                if (originalImage != null) originalImage.Dispose();
+                if (bitmap != null) bitmap.Dispose();
+                if (g != null) g.Dispose();
             }
         }
 

@@ -43,11 +43,11 @@ namespace WebHelper.Script
                 case AlertType.Server:
                     System.Web.UI.Page myPage = (System.Web.UI.Page)HttpContext.Current.Handler;
                     Literal myLiteral = new Literal();
-                    myLiteral.Text = AddScript("<!--\nfunction document.body.onload(){\n\tAlert('" + Message + "','');\n}\n//-->");
+                    myLiteral.Text = AddScript("<!--\nwindow.onload=function(){\n\tAlert('" + HttpUtility.JavaScriptStringEncode(Message) + "','');\n}\n//-->");
                     myPage.Controls.Add(myLiteral);
                      break;
                 case AlertType.Client:
-                    return "javascript:Alert('" + Message + "','');";
+                    return "javascript:Alert('" + HttpUtility.JavaScriptStringEncode(Message) + "','');";
                 default:
                     ;
                     break;
@@ -70,11 +70,11 @@ namespace WebHelper.Script
                 case AlertType.Server:
                     System.Web.UI.Page myPage = (System.Web.UI.Page)HttpContext.Current.Handler;
                     Literal myLiteral = new Literal();
-                    myLiteral.Text = AddScript("<!--\nfunction document.body.onload(){\n\tAlert('" + Message + "','"+url+"');\n}\n//-->");
+                    myLiteral.Text = AddScript("<!--\nwindow.onload=function(){\n\tAlert('" + HttpUtility.JavaScriptStringEncode(Message) + "','"+url+"');\n}\n//-->");
                     myPage.Controls.Add(myLiteral);
                     break;
                 case AlertType.Client:
-                    return "javascript:Alert('" + Message +"','"+url+ "');";
+                    return "javascript:Alert('" + HttpUtility.JavaScriptStringEncode(Message) +"','"+url+ "');";
                 default:
                     ;
                     break;
@@ -99,11 +99,11 @@ namespace WebHelper.Script
                 case AlertType.Server:
                     System.Web.UI.Page myPage = (System.Web.UI.Page)HttpContext.Current.Handler;
                     Literal myLiteral = new Literal();
-                    myLiteral.Text = AddScript("<!--\nfunction document.body.onload(){\n\tConfirm('" + Message + "',document.all);\n}\n//-->");
+                    myLiteral.Text = AddScript("<!--\nwindow.onload=function(){\n\tConfirm('" + HttpUtility.JavaScriptStringEncode(Message) + "',document.all);\n}\n//-->");
                     myPage.Controls.Add(myLiteral);
                     break;
                 case AlertType.Client:
-                    return "javascript:return Confirm('" + Message + "');";
+                    return "javascript:return Confirm('" + HttpUtility.JavaScriptStringEncode(Message) + "');";
                 default:
                     ;
                     break;

@@ -125,7 +125,7 @@ namespace WebHelper.Strings
                 {
                     // Only an optional leading minus followed by digits passes; "+5", " 5" or
                     // "5.0" keep defValue.
-                    bool IsInt = new Regex(@"^([-]|[0-9])[0-9]*$").IsMatch(strValue.ToString());
+                    bool IsInt = new Regex(@"^[-]?[0-9]+$").IsMatch(strValue.ToString());
                     if (IsInt)
                     {
                         intValue = Convert.ToInt32(strValue);
@@ -153,7 +153,7 @@ namespace WebHelper.Strings
             if (strValue != null)
             {
                 // Accepts forms such as "-1.5" but rejects exponent notation like "1e5".
-                bool IsFloat = new Regex(@"^([-]|[0-9])[0-9]*(\.\w*)?$").IsMatch(strValue.ToString());
+                bool IsFloat = new Regex(@"^(?=.*[0-9])([-]|[0-9])[0-9]*(\.[0-9]*)?$").IsMatch(strValue.ToString());
                 if (IsFloat)
                 {
                     intValue = Convert.ToSingle(strValue);

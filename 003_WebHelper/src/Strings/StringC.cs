@@ -71,6 +71,8 @@ namespace WebHelper.Strings
                 {
                     tempLen += 1;
                 }
+                if (tempLen > len)
+                    break;
                 try
                 {
                     tempString += inputString.Substring(i, 1);
@@ -79,8 +81,6 @@ namespace WebHelper.Strings
                 {
                     break;
                 }
-                if (tempLen > len)
-                    break;
             }
             //如果截过则加上半个省略号
             byte[] mybyte = System.Text.Encoding.Default.GetBytes(inputString);

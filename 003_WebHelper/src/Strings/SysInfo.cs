@@ -33,7 +33,6 @@ namespace WebHelper.Strings
 		{
 			if (Str != null && Str != "")
 			{
-                Str = Str.Replace("&amp;", "&");
                 Str = Str.Replace("&#39;", "'");
                 Str = Str.Replace("&#34;", "\"");
 				Str = Str.Replace("wh&#101;re", "where");
@@ -44,6 +43,7 @@ namespace WebHelper.Strings
 				Str = Str.Replace("$1el&#101;te", "delete");
 				Str = Str.Replace("$1p&#100;ate", "update");
 				Str = Str.Replace("$1o&#114;", "or");
+                Str = Str.Replace("&amp;", "&");
 			}
 			else Str = "";
 			return Str;

@@ -50,7 +50,7 @@ namespace WebHelper.Url
         public static string EncodeGBcode(string oldUrl)
         {
             string newUrl = System.Web.HttpContext.Current.Server.UrlEncode(oldUrl);
-            string stritem = @"!""#$%&'()*+,/:;<=>?@[\]^`{|}~% ";    
+            string stritem = @" !""#$&'()*+,/:;<=>?@[\]^`{|}~%";    
             foreach (char item in stritem)
             {
                 newUrl = newUrl.Replace(System.Web.HttpContext.Current.Server.UrlEncode(item.ToString()), item.ToString());
