@@ -19,7 +19,7 @@ namespace Tests
                 conn.ConnectionString = "Data Source=" + Path.Combine(dir, "GuestBook.db");
                 conn.Open();
                 DbCommand cmd = conn.CreateCommand();
-                cmd.CommandText = File.ReadAllText(Path.Combine(Paths.Root, "002_Web/src/App_Data/GuestBook.sql"));
+                cmd.CommandText = File.ReadAllText(Path.Combine(Paths.Root, "Web/src/App_Data/GuestBook.sql"));
                 cmd.ExecuteNonQuery();
             }
         }

@@ -11,7 +11,7 @@ namespace Tests
         private static string FindRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "002_Web")))
+            while (!Directory.Exists(Path.Combine(dir, "Web")))
                 dir = Path.GetDirectoryName(dir);
             return dir;
         }

@@ -12,8 +12,8 @@ using System.Threading;
 namespace Tests
 {
     /// <summary>
-    /// The site as the README's start command runs it (002_Web/run.sh), on free loopback ports with a
-    /// fresh database: a copy of 002_Web/src without App_Data/GuestBook.db. Stopped on Dispose.
+    /// The site as the README's start command runs it (Web/run.sh), on free loopback ports with a
+    /// fresh database: a copy of Web/src without App_Data/GuestBook.db. Stopped on Dispose.
     /// </summary>
     public sealed class Site : IDisposable
     {
@@ -23,12 +23,12 @@ namespace Tests
 
         public Site()
         {
-            Copy(Path.Combine(Paths.Root, "002_Web", "src"), dir);
+            Copy(Path.Combine(Paths.Root, "Web", "src"), dir);
             File.Delete(Path.Combine(dir, "App_Data", "GuestBook.db"));
             int port = FreePortPair();
             Root = new Uri("http://127.0.0.1:" + port + "/");
             run = Process.Start(new ProcessStartInfo("bash", "-c 'exec \"$0\" \"$1\" \"$2\" > \"$2/run.log\" 2>&1' "
-                + Path.Combine(Paths.Root, "002_Web", "run.sh") + " " + port + " " + dir) { UseShellExecute = false });
+                + Path.Combine(Paths.Root, "Web", "run.sh") + " " + port + " " + dir) { UseShellExecute = false });
             for (int i = 0; ; i++)
             {
                 try

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the guestbook: nginx on 127.0.0.1:PORT (default 8080) in front of fastcgi-mono-server4 on
-# 127.0.0.1:PORT+1, serving SITE (default 002_Web/src). Builds first if needed, and makes
+# 127.0.0.1:PORT+1, serving SITE (default Web/src). Builds first if needed, and makes
 # App_Data/GuestBook.db from App_Data/GuestBook.sql when it is missing. Stop it with Ctrl-C or kill.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
@@ -8,7 +8,7 @@ port=${1:-8080}
 site=$(cd "${2:-$here/src}" && pwd)
 fcgi=$((port + 1))
 
-if [ ! -f "$here/src/bin/Web.dll" ] || [ -n "$(find "$here/src" "$here/../001_BLL/src" "$here/../003_WebHelper/src" -name '*.cs' -newer "$here/src/bin/Web.dll")" ]; then
+if [ ! -f "$here/src/bin/Web.dll" ] || [ -n "$(find "$here/src" "$here/../BLL/src" "$here/../WebHelper/src" -name '*.cs' -newer "$here/src/bin/Web.dll")" ]; then
     dotnet build "$here/Web.csproj"
 fi
 [ -f "$site/App_Data/GuestBook.db" ] || sqlite3 "$site/App_Data/GuestBook.db" < "$site/App_Data/GuestBook.sql"
