@@ -91,8 +91,7 @@ namespace WebHelper.Data
         /// <returns>反值</returns>
         public static bool Reversed(object obj)
         {
-            bool r = Convert.ToBoolean(obj);
-            return !r;
+            return !Convert.ToBoolean(obj);
         }
 
         /// <summary>

@@ -40,9 +40,7 @@ namespace WebHelper.Pages
         {
             // DateTime.MinValue leaves the cookie without an explicit expiry, so it lasts for the
             // browser session.
-            CookieDomain cookieDomain = CookieDomain.Private;
-            DateTime cookieExpire = DateTime.MinValue;
-            WriteCookie(cookieDomain, cookieName, cookieValue, cookieExpire);
+            WriteCookie(CookieDomain.Private, cookieName, cookieValue, DateTime.MinValue);
         }
 
         /// <summary>
@@ -53,8 +51,7 @@ namespace WebHelper.Pages
         /// <param name="cookieValue">Cookie值</param>
         public static void WriteCookie(CookieDomain cookieDomain, string cookieName, string cookieValue)
         {
-            DateTime cookieExpire = DateTime.MinValue;
-            WriteCookie(cookieDomain, cookieName, cookieValue, cookieExpire);
+            WriteCookie(cookieDomain, cookieName, cookieValue, DateTime.MinValue);
         }
 
         /// <summary>
@@ -67,8 +64,7 @@ namespace WebHelper.Pages
         public static void WriteCookie(CookieDomain cookieDomain, string cookieName, string cookieValue, int days)
         {
             // Days count from server local time. A negative value gives a date in the past.
-            DateTime cookieExpire = DateTime.Now.AddDays(days);
-            WriteCookie(cookieDomain, cookieName, cookieValue, cookieExpire);
+            WriteCookie(cookieDomain, cookieName, cookieValue, DateTime.Now.AddDays(days));
         }
 
         /// <summary>
@@ -172,8 +168,7 @@ namespace WebHelper.Pages
         /// <returns></returns>
         public static int GetCookieCount(CookieDomain cookieDomain)
         {
-            List<string> ns = GetCookieNames(cookieDomain);
-            return ns.Count;
+            return GetCookieNames(cookieDomain).Count;
         }
 
         /// <summary>

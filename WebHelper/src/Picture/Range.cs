@@ -62,7 +62,7 @@ namespace WebHelper.Picture
                         towidth = originalImage.Width * height / originalImage.Height;
                         break;
                     case ThumbnailMode.Cut: //指定高宽裁减（不变形） 
-                        if ((double)originalImage.Width / (double)originalImage.Height > (double)towidth / (double)toheight)
+                        if ((double)originalImage.Width / originalImage.Height > (double)towidth / toheight)
                         {
                             oh = originalImage.Height;
                             ow = originalImage.Height * towidth / toheight;

@@ -84,8 +84,7 @@ namespace WebHelper.Strings
                 return StrToGuid(strValue.ToString()).ToString("N").ToUpper();
             else
             {
-                Guid g = Guid.Empty;
-                return g.ToString("N");
+                return Guid.Empty.ToString("N");
             }
         }
 

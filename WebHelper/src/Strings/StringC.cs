@@ -63,7 +63,7 @@ namespace WebHelper.Strings
 
             for (int i = 0; i < s.Length; i++)
             {
-                if ((int)s[i] == 63)
+                if (s[i] == 63)
                 {
                     tempLen += 2;
                 }
