@@ -13,8 +13,7 @@ namespace BLL
 
         public IOrderedQueryable<LTS.GuestBook> GetAllGuestBook()
         {
-            IOrderedQueryable<LTS.GuestBook> gb = from s in ctx.GuestBook orderby s.PostTime descending select s;
-            return gb;
+            return from s in ctx.GuestBook orderby s.PostTime descending select s;
         }
 
         public LTS.GuestBook GetGuestBook(Guid id)

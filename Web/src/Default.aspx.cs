@@ -16,8 +16,7 @@ namespace Web
         /// </summary>
         private void Bind()
         {
-            var ilist = new BLL.GuestBook().GetAllGuestBook();
-            rptGuestBook.DataSource = ilist;
+            rptGuestBook.DataSource = new BLL.GuestBook().GetAllGuestBook();
             rptGuestBook.DataBind();
         }
 
